@@ -39,6 +39,16 @@ public class Generate : MonoBehaviour {
 		yield return new WaitForSeconds (.4f);
 	}
 
+	public void Update (){
+		if (Vector3.Distance(player.transform.position, point.transform.position) < distance) {
+			if (Counter.floor > 100) Ending();
+			else {
+				System.Action[] segments = {Hallway, Big, Corner, Forked, ForkedVariant, HallwayJunction, HallwayWindowed, Maze, HallwayClose, HallwayScare1, HallwayScare2, HallwayKill1, HallwayKill2, HallwayKill3};
+				segments[Random.Range(0, segments.Length)]();
+			}
+		}
+	}
+
 	public void Hallway (){
 		GameObject hallway = (GameObject) Instantiate(Resources.Load("Hallway"));
 		hallway.transform.position = point.transform.position;
