@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public static class Game {
 
 	public const float frameTime = 1 / 64f;
-	public static string[] segments = {"Hallway", "Big", "Corner", "Forked", "Forked_Variant", "Hallway_Junction", "Hallway_Windowed", "Maze", "Hallway_Close", "Hallway_Scare1", "Hallway_Scare2", "Hallway_Kill1", "Hallway_Kill2", "Hallway_Kill3", "Ending"};
+	static string[] segments = {"Hallway", "Big", "Corner", "Forked", "Forked_Variant", "Hallway_Junction", "Hallway_Windowed", "Maze", "Hallway_Close", "Hallway_Scare1", "Hallway_Scare2", "Hallway_Kill1", "Hallway_Kill2", "Hallway_Kill3", "Ending"};
 
 	public static void Start (){
 		foreach (string name in segments) Resources.prefabs[name] = Segment(name);
@@ -94,7 +94,7 @@ public static class Game {
 		return segment;
 	}
 
-	public static GameObject Child (string name, GameObject parent, Vector3 localPosition){
+	static GameObject Child (string name, GameObject parent, Vector3 localPosition){
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
 		child.transform.localPosition = localPosition;
