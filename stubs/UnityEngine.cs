@@ -156,8 +156,9 @@ namespace UnityEngine {
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			foreach (GameObject gameObject in GameObject.all.ToArray()) {
+				if (!gameObject.live) continue;
 				foreach (Component component in gameObject.components.ToArray()) {
-					if (gameObject.live && component is MonoBehaviour behaviour) behaviour.Run();
+					if (component is MonoBehaviour behaviour) behaviour.Run();
 				}
 			}
 			foreach (var due in routines.ToArray()) {
