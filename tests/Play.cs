@@ -7,12 +7,7 @@ using Xunit;
 public abstract class Play {
 
 	protected Play (){
-		Counter.floor = Counter.scareTimer = Counter.monsterTimer = Counter.mistTimer = Counter.stepTimer = 0;
-		Counter.cornerWalk = false;
-		Monster.scare = Monster.start = Monster.die1 = Monster.die2 = Monster.die3 = Monster.ending = false;
-		Mist.scare = Mist.start = Mist.corner = Mist.cornerExit = Mist.pitfall = false;
-		Mist.canPlay = true;
-		Death.already = Death.ending = false;
+		Death.NewGame();
 		MonsterDoor.activate = false;
 		NoiseEffect.grainIntensity = .1f;
 		Application.quit = false;

@@ -15,6 +15,14 @@ public class Death : MonoBehaviour {
 
 	public IEnumerator Restart (){
 		yield return new WaitForSeconds (3);
+		bool menu = ending;
+		NewGame();
+		if (menu) Application.LoadLevel(0);
+		else Application.LoadLevel(1);
+	}
+
+	// Puts the run's static state back as for a new game.
+	public static void NewGame (){
 		Counter.floor = 0;
 		Counter.scareTimer = 0;
 		Counter.monsterTimer = 0;
@@ -24,11 +32,6 @@ public class Death : MonoBehaviour {
 		Monster.scare = Monster.start = Monster.die1 = Monster.die2 = Monster.die3 = Monster.ending = false;
 		Mist.scare = Mist.start = Mist.corner = Mist.cornerExit = Mist.pitfall = false;
 		Mist.canPlay = true;
-		already = false;
-		if (ending) {
-			ending = false;
-			Application.LoadLevel(0);
-		}
-		else Application.LoadLevel(1);
+		already = ending = false;
 	}
 }
