@@ -53,9 +53,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallway = (GameObject) Instantiate(Resources.Load("Hallway"));
 		hallway.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallway.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallway.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -65,9 +64,8 @@ public class Generate : MonoBehaviour {
 		GameObject big = (GameObject) Instantiate(Resources.Load("Big"));
 		big.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = big.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			big.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -77,9 +75,8 @@ public class Generate : MonoBehaviour {
 		GameObject corner = (GameObject) Instantiate(Resources.Load("Corner"));
 		corner.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = corner.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			corner.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -89,9 +86,8 @@ public class Generate : MonoBehaviour {
 		GameObject forked = (GameObject) Instantiate(Resources.Load("Forked"));
 		forked.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = forked.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			forked.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -101,9 +97,8 @@ public class Generate : MonoBehaviour {
 		GameObject forkedV = (GameObject) Instantiate(Resources.Load("Forked_Variant"));
 		forkedV.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = forkedV.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			forkedV.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -113,9 +108,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayJunction = (GameObject) Instantiate(Resources.Load("Hallway_Junction"));
 		hallwayJunction.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayJunction.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayJunction.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -125,9 +119,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayWin = (GameObject) Instantiate(Resources.Load("Hallway_Windowed"));
 		hallwayWin.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayWin.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayWin.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -137,9 +130,8 @@ public class Generate : MonoBehaviour {
 		GameObject maze = (GameObject) Instantiate(Resources.Load("Maze"));
 		maze.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = maze.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			maze.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -149,9 +141,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayClose = (GameObject) Instantiate(Resources.Load("Hallway_Close"));
 		hallwayClose.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayClose.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayClose.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -161,9 +152,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayScare = (GameObject) Instantiate(Resources.Load("Hallway_Scare1"));
 		hallwayScare.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayScare.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayScare.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -173,9 +163,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayScare = (GameObject) Instantiate(Resources.Load("Hallway_Scare2"));
 		hallwayScare.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayScare.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayScare.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -185,9 +174,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayKill = (GameObject) Instantiate(Resources.Load("Hallway_Kill1"));
 		hallwayKill.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayKill.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayKill.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -197,9 +185,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayKill = (GameObject) Instantiate(Resources.Load("Hallway_Kill2"));
 		hallwayKill.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayKill.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayKill.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -209,9 +196,8 @@ public class Generate : MonoBehaviour {
 		GameObject hallwayKill = (GameObject) Instantiate(Resources.Load("Hallway_Kill3"));
 		hallwayKill.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = hallwayKill.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			hallwayKill.transform.localEulerAngles = euler;
 		}
 		enabled = false;
@@ -221,9 +207,8 @@ public class Generate : MonoBehaviour {
 		GameObject ending = (GameObject) Instantiate(Resources.Load("Ending"));
 		ending.transform.position = point.transform.position;
 		if (Counter.floor % 2 == 1) {
-			float newRotation = 180;
 			Vector3 euler = ending.transform.localEulerAngles;
-			euler.y = newRotation;
+			euler.y = 180;
 			ending.transform.localEulerAngles = euler;
 		}
 		enabled = false;
