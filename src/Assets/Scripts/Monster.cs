@@ -42,7 +42,7 @@ public class Monster : MonoBehaviour {
 				scareSource.GetComponent<AudioSource>().PlayOneShot(horror2);
 			}
 			yield return new WaitForSeconds (0.5f);
-			while (lighter.GetComponent<Light>().range > (2.75f)) {
+			while (lighter.GetComponent<Light>().range > 2.75f) {
 				lighter.GetComponent<Light>().range = lighter.GetComponent<Light>().range - 0.5f;
 				yield return new WaitForSeconds (0.025f);
 			}
@@ -63,7 +63,7 @@ public class Monster : MonoBehaviour {
 			scareSource.GetComponent<AudioSource>().PlayOneShot(horror2);
 			yield return new WaitForSeconds (4.5f);
 			Counter.Candle();
-			while  (lighter.GetComponent<Light>().range < (2.75f)) {
+			while  (lighter.GetComponent<Light>().range < 2.75f) {
 				lighter.GetComponent<Light>().range = lighter.GetComponent<Light>().range + 0.5f;
 				yield return new WaitForSeconds (0.025f);
 			}
@@ -128,13 +128,13 @@ public class Monster : MonoBehaviour {
 			}
 			if (!Death.already) {
 				if (lighter.GetComponent<Light>().range > 2.75f) {
-					while (lighter.GetComponent<Light>().range > (2.75f)) {
+					while (lighter.GetComponent<Light>().range > 2.75f) {
 						lighter.GetComponent<Light>().range = lighter.GetComponent<Light>().range - 0.5f;
 						yield return new WaitForSeconds (0.025f);
 					}
 				}
 				if (lighter.GetComponent<Light>().range < 2.75f) {
-					while (lighter.GetComponent<Light>().range < (2.75f)) {
+					while (lighter.GetComponent<Light>().range < 2.75f) {
 						lighter.GetComponent<Light>().range = lighter.GetComponent<Light>().range + 0.5f;
 						yield return new WaitForSeconds (0.025f);
 					}
