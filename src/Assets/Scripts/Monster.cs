@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections;
 
 public class Monster : MonoBehaviour {
@@ -33,7 +32,7 @@ public class Monster : MonoBehaviour {
 		start = false;
 		if (scare) {
 			lighter.GetComponent<Light>().range = 10;
-			int audioRandom = UnityEngine.Random.Range(0,2);
+			int audioRandom = Random.Range(0,2);
 			if (audioRandom == 0) {
 				scareSource.GetComponent<AudioSource>().clip = horror1;
 				scareSource.GetComponent<AudioSource>().PlayOneShot(horror1);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class Scare : MonoBehaviour {
 	
@@ -11,12 +10,12 @@ public class Scare : MonoBehaviour {
 	
 	public void OnTriggerEnter () {
 		monster = GameObject.FindGameObjectWithTag("Monster");
-		scareRandom = UnityEngine.Random.Range(0, 1);
+		scareRandom = Random.Range(0, 1);
 		if (scareRandom == 0 && Counter.scareTimer == 0) {
 			monster.transform.position = point.transform.position;
 			Monster.scare = true;
 			Monster.start = true;
-			Counter.scareTimer = UnityEngine.Random.Range(100, 140);
+			Counter.scareTimer = Random.Range(100, 140);
 		}
 		Destroy(gameObject);
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections;
 
 public class Step : MonoBehaviour {
@@ -14,7 +13,7 @@ public class Step : MonoBehaviour {
 			//checks to see when the controller actually moves and when its grounded
 			if(controller.isGrounded && controller.velocity.magnitude > 0.3f) {
 				//play footstep audio		
-				GetComponent<AudioSource>().clip = walkSounds[UnityEngine.Random.Range(0, walkSounds.Length)];
+				GetComponent<AudioSource>().clip = walkSounds[Random.Range(0, walkSounds.Length)];
 				GetComponent<AudioSource>().Play();
 				yield return new WaitForSeconds(audioStepLength);
 			}else {
