@@ -71,11 +71,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () where T : Component {
-			return (T) GetComponent(typeof(T));
-		}
-
-		public Component GetComponent (Type type){
-			return components.Find(type.IsInstanceOfType);
+			return (T) components.Find(typeof(T).IsInstanceOfType);
 		}
 
 		internal bool live {
@@ -104,10 +100,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent (Type type){
-			return gameObject.GetComponent(type);
 		}
 	}
 

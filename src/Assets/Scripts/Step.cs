@@ -7,8 +7,7 @@ public class Step : MonoBehaviour {
 	public float audioStepLength = 0.3f;
 	
 	public IEnumerator Start () {
-		CharacterController controller;
-		controller = (CharacterController) GetComponent(typeof(CharacterController));
+		CharacterController controller = GetComponent<CharacterController>();
 		while (true) {
 			//checks to see when the controller actually moves and when its grounded
 			if(controller.isGrounded && controller.velocity.magnitude > 0.3f) {
