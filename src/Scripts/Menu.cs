@@ -18,10 +18,9 @@ public class Menu : MonoBehaviour {
 	public IEnumerator Start () {
 		yield return new WaitForSeconds (.4f);
 		while (fade.color.a > 0) {
-			float alpha = fade.color.a - .005f;
-			Color tempColor2 = fade.color;
-			tempColor2.a = alpha;
-			fade.color = tempColor2;
+			Color color = fade.color;
+			color.a -= .005f;
+			fade.color = color;
 			GetComponent<AudioSource>().volume += .05f;
 			yield return new WaitForSeconds (.00025f);
 			if (audioBreak) break;
@@ -51,10 +50,9 @@ public class Menu : MonoBehaviour {
 		screen++;
 		audioBreak = true;
 		while (fade.color.a < 1) {
-			float alpha = fade.color.a + .05f;
-			Color tempColor2 = fade.color;
-			tempColor2.a = alpha;
-			fade.color = tempColor2;
+			Color color = fade.color;
+			color.a += .05f;
+			fade.color = color;
 			GetComponent<AudioSource>().volume -= .05f;
 			yield return new WaitForSeconds (.00025f);
 		}
